@@ -173,9 +173,7 @@ public static int playerScore;
 	            else
 	            {
 	                mainCam.audio.mute= false;
-	                // This label is lower case while the key handler in Update sets "MUTE", so the
-	                // text depends on which path last ran.
-	                mutn = "mute";
+	                mutn = "MUTE";
 	            }
 				}
 			}
@@ -196,7 +194,7 @@ public static int playerScore;
 				{
 					info=true;
 				}
-				// Sets only the flag here; nothing in this file acts on it.
+				// Sets only the flag here; setup's Update acts on it.
 				if (GUI.Button(new Rect(Screen.width/2-siza*(5/2.14f),Screen.height/4+siza*2+24,siza*5,siza+3), "Reset" ))
 				{
 					reser=true;
@@ -215,7 +213,7 @@ public static int playerScore;
 		            else
 		            {
 		                mainCam.audio.mute= false; 
-		                mutn = "mute";
+		                mutn = "MUTE";
 		            }
 				}
 			}

@@ -14,7 +14,7 @@ public class bottomWall : MonoBehaviour
     {
 
 		// Matches the collider by object name, so the platform must be named exactly "platform";
-		// the flag makes the first entry count only once until it is reset elsewhere.
+		// the flag makes the first entry count only once until setup's Update scores it.
 		if (hitInf.name == "platform" && !(HasHitPlatform))
         {
 			

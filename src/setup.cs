@@ -159,15 +159,11 @@ public class setup : MonoBehaviour
         BottomEdgePoint.position = yy;
 
         //positions the platform inside these bounds
-        var lw = UnityEngine.Random.value < 0.5 ? UnityEngine.Random.Range(PlayerRoot.position.x + 3, PlayerRoot.position.x +(LeftEdge.position.x - plat.GetComponent<BoxCollider2D>().size.x/2)) : UnityEngine.Random.Range(PlayerRoot.position.x - (RightEdge.position.x + plat.GetComponent<BoxCollider2D>().size.x/2), PlayerRoot.position.x - 3);
+        var lw = UnityEngine.Random.value < 0.5 ? UnityEngine.Random.Range(PlayerRoot.position.x + 3, PlayerRoot.position.x +(LeftEdge.position.x - plat.GetComponent<BoxCollider2D>().size.x/2)) : UnityEngine.Random.Range(PlayerRoot.position.x + (RightEdge.position.x + plat.GetComponent<BoxCollider2D>().size.x/2), PlayerRoot.position.x - 3);
         var PX = Platform.position;
         PX.x = lw;
         Platform.position = PX;
-        // 20 pixels above the top of the screen, so the platform spawns out of view.
-        var wn = mainCam.ScreenToWorldPoint(new Vector3(0, Screen.height + 20, 0)).y;
-        var pw = Platform.position;
-        pw.y = wn;
-        Platform.position = pw;
+        PlatformToTop();
 
         //position the top walls
         var stek = LeftEdge.position.x - Thendl.renderer.bounds.extents.x/1.5f;
@@ -228,4 +224,65 @@ public class setup : MonoBehaviour
             YStep += YSpacing;
         }
 	}
+    void PlatformToTop()
+    {
+        // 20 pixels above the top of the screen, so the platform spawns out of view.
+        var wn = mainCam.ScreenToWorldPoint(new Vector3(0, Screen.height + 20, 0)).y;
+        var pw = Platform.position;
+        pw.y = wn;
+        Platform.position = pw;
+    }
+    void Update()
+    {
+        //the world moves only while the game runs; stopping it then pauses
+        if (GameManager.start)
+        {
+            Time.timeScale = 1;
+            IsPaused = true;
+        }
+        else
+            Time.timeScale = 0;
+        //reset
+        if (GameManager.reser || Input.GetKey(rest))
+        {
+            GameManager.playerScore = 0;
+            GameManager.lose = false;
+            GameOverFlag = false;
+            timer = 14;
+            for (var i = 0; i < SpawnIndex; i++)
+                Destroy(Platformn[i]);
+            SpawnIndex = 0;
+            PlatformToTop();
+            plat.rigidbody2D.velocity = Vector2.zero;
+            IsPaused = false;
+            GameManager.reser = false;
+        }
+        Velocity = plat.rigidbody2D.velocity.magnitude;
+        //the green platform crossed the bottom: a point, a grey platform, and back to the top
+        if (bottomWall.HasHitPlatform)
+        {
+            GameManager.playerScore++;
+            var at = new Vector3(velx[SpawnIndex % velx.Length], vely[SpawnIndex % vely.Length], 0);
+            Platformn[SpawnIndex] = Instantiate(platn, at, Quaternion.identity) as GameObject;
+            SpawnIndex++;
+            PlatformToTop();
+            bottomWall.HasHitPlatform = false;
+        }
+        //game over while the platform is too slow
+        if (GameManager.start && !GameOverFlag)
+        {
+            GameManager.lose = Velocity <= 1;
+            if (!GameManager.lose)
+                timer = 14;
+            else
+            {
+                timer -= Time.deltaTime;
+                if (timer <= 0)
+                {
+                    timer = 0;
+                    GameOverFlag = true;
+                }
+            }
+        }
+    }
 }

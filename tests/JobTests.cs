@@ -81,7 +81,7 @@ public class JobTests
     {
         Assert.EndsWith("(UNMUTE)", Play("key M"));
         Assert.True(Program.camera.audio.mute);
-        Do("click 500 770");
+        Assert.EndsWith("(MUTE)", Do("click 500 770", "wait 1"));
         Assert.False(Program.camera.audio.mute);
     }
 
@@ -137,6 +137,11 @@ public class JobTests
         Assert.Equal(40.5f, rows.Max(p => p.y), 3);
         Assert.Contains("\n0\n", console.ToString());
         Assert.Equal("0", setup.HighScore);
+        for (var i = 0; i < 20; i++) // the side is random: each new scene draws again
+        {
+            Assert.InRange(Math.Abs(At("platform").x), 3, 4.75f);
+            Play();
+        }
     }
 
     [Fact]
@@ -153,5 +158,59 @@ public class JobTests
         Play("click 1050 1950");
         Assert.True(GameManager.TapPressed);
         Assert.Contains("True", console.ToString());
+    }
+
+    [Fact]
+    public void PauseStopsTheWorldAndResumeGoesBack()
+    {
+        Assert.EndsWith("[Game paused] (RESUME) (HOW TO) (INFO) (Reset) (DONATE <3) (MUTE)", Play("key Space", "wait 30", "key Escape"));
+        var y = At("platform").y;
+        Do("wait 30");
+        Assert.Equal(y, At("platform").y);
+        Assert.Contains("[Score=0]", Do("click 500 450", "wait 1"));
+    }
+
+    [Fact]
+    public void PlatformCrossingTheBottomScoresOnceAndSpawnsAGreyPlatform()
+    {
+        Assert.Contains("[Score=1]", Play("key Space", "wait 130"));
+        Assert.Contains(" platn(Clone) -4.00, -5.00", Program.WorldText());
+        Assert.True(At("platform").y > 5);
+        Assert.True(setup.Velocity > 1);
+        var box = Program.platform.GetComponent<BoxCollider2D>();
+        var bottom = Engine.objects.First(o => o.name == "BottomEdge").GetComponent<bottomWall>();
+        bottom.OnTriggerEnter2D(box);
+        bottom.OnTriggerEnter2D(box);
+        Assert.Contains("[Score=2]", Do("wait 1"));
+    }
+
+    [Fact]
+    public void SlowPlatformCountsDownToGameOverUnlessItSpeedsUp()
+    {
+        Assert.Contains("[GAME OVER / in 14 sec", Play("key Space"));
+        Assert.DoesNotContain("GAME OVER", Do("wait 10"));
+        Assert.Equal(14, setup.timer);
+        var grey = Engine.objects.First(o => o.name == "platn");
+        UnityEngine.Object.Instantiate(grey, new Vector3(At("platform").x, 0, 0), Quaternion.identity);
+        Assert.Contains("[GAME OVER / in ", Do("wait 120"));
+        Assert.EndsWith("[GAME OVER] (Reset)", Do("wait 840"));
+        Do("click 500 650", "wait 1");
+        Assert.False(setup.GameOverFlag);
+        Assert.Equal(14, setup.timer, 1);
+    }
+
+    [Fact]
+    public void ResetKeyAndPauseResetPutTheGameBackAsAtTheStart()
+    {
+        Play("key Space", "wait 130");
+        Assert.Contains("[Score=0]", Do("key R"));
+        Assert.DoesNotContain("platn(Clone)", Program.WorldText());
+        Assert.Equal(10.2f, At("platform").y, 2);
+        Assert.Equal(0, Program.platform.rigidbody2D.velocity.magnitude);
+        Do("wait 130", "key Escape");
+        Assert.Equal(1, GameManager.playerScore);
+        Assert.Contains("[duet game]", Do("click 500 770", "wait 1"));
+        Assert.Equal(0, GameManager.playerScore);
+        Assert.DoesNotContain("platn(Clone)", Program.WorldText());
     }
 }
