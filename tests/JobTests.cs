@@ -58,21 +58,14 @@ public class JobTests
         Assert.Contains("[Score=0] [V=", Play("click 500 450", "wait 1"));
     }
 
-    [Fact]
-    public void HowToScreenOpensAndLeaves()
+    [Theory]
+    [InlineData("H", "550", "[1-control the circles /   with tapping")]
+    [InlineData("I", "650", "[ this game was constructed and ")]
+    public void HowToAndInfoScreensOpenAndLeave(string key, string buttonY, string text)
     {
-        Assert.Contains("[1-control the circles /   with tapping", Play("key H"));
+        Assert.Contains(text, Play("key " + key));
         Assert.Contains("[duet game]", Do("key Escape"));
-        Assert.Contains("[1-control the circles", Do("click 500 550", "wait 1"));
-        Assert.Contains("[duet game]", Do("click 50 1950", "wait 1"));
-    }
-
-    [Fact]
-    public void InfoScreenOpensAndLeaves()
-    {
-        Assert.Contains("[ this game was constructed and ", Play("key I"));
-        Assert.Contains("[duet game]", Do("key Escape"));
-        Assert.Contains("[ this game was constructed", Do("click 500 650", "wait 1"));
+        Assert.Contains(text, Do("click 500 " + buttonY, "wait 1"));
         Assert.Contains("[duet game]", Do("click 50 1950", "wait 1"));
     }
 
