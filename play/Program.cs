@@ -153,7 +153,7 @@ public static class Program
     public static string WorldText()
     {
         var shown = Engine.objects.Where(o => o.GetComponent<followb>() != null || o == platform || o.name == "platn(Clone)");
-        return "world: player " + player.rigidbody2D.rotation.ToString("F2", CultureInfo.InvariantCulture)
+        return "world: player " + At(player.rigidbody2D.rotation)
             + string.Concat(shown.Select(o => " " + o.name + " " + At(o.transform.position.x) + ", " + At(o.transform.position.y)));
     }
 
