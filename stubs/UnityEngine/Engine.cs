@@ -43,19 +43,20 @@ namespace UnityEngine
         static void Physics()
         {
             var dt = Time.deltaTime;
+            var boxes = All<BoxCollider2D>().ToList();
             foreach (var body in All<Rigidbody2D>())
             {
                 body.rotation += body.angularVelocity * dt;
                 body.velocity.y -= 9.81f * body.gravityScale * dt;
                 var to = body.position + body.velocity * dt;
                 var box = body.gameObject.GetComponent<BoxCollider2D>();
-                if (box != null && !box.isTrigger && All<BoxCollider2D>().Any(o => o != box && !o.isTrigger && Overlap(box, to, o)))
+                if (box != null && !box.isTrigger && boxes.Any(o => o != box && !o.isTrigger && Overlap(box, to, o)))
                     body.velocity = Vector2.zero;
                 else
                     body.position = to;
             }
-            foreach (var trigger in All<BoxCollider2D>().Where(c => c.isTrigger))
-                foreach (var other in All<BoxCollider2D>().Where(c => c != trigger))
+            foreach (var trigger in boxes.Where(c => c.isTrigger))
+                foreach (var other in boxes.Where(c => c != trigger))
                 {
                     var now = Overlap(other, other.transform.position, trigger);
                     if (now && contacts.Add((trigger, other)))
