@@ -34,7 +34,6 @@ public static int playerScore;
     }
     void Update()
     {
-		var bool1=true;
         // The mute key and the on-screen mute button both flip the camera's audio and swap the
         // label to match.
         if (Input.GetKeyDown(mutm))
@@ -75,12 +74,12 @@ public static int playerScore;
                 info = true;
             }
         }
-        if (start == bool1)
+        if (start)
         {
 			
 			// SendMessage goes only to components on this GameObject, so the banner handlers must
 			// live on the same object.
-			if (BannerShown==bool1){ //hides ads
+			if (BannerShown){ //hides ads
 				SendMessage("HideBanner");
 				BannerShown=false;
 			}
@@ -90,9 +89,9 @@ public static int playerScore;
                 start = false;
         }
         // Escape also clears start above in the same frame, so holding it backs out of any screen.
-        if (instruct == bool1 && Input.GetKey(EscapeKey))
+        if (instruct && Input.GetKey(EscapeKey))
             instruct = false;
-        if (info == bool1 && Input.GetKey(EscapeKey))
+        if (info && Input.GetKey(EscapeKey))
             info = false;
     }
     //displaying gameOver text
@@ -101,13 +100,12 @@ public static int playerScore;
 		
 		// Font size follows screen width, so every layout below scales from siza; a 1150 px wide
 		// screen gives siza = 100.
-		var bool1=true;
 		
 		//font size
 		TheSkin.label.fontSize = (int)(Screen.width/11.5f);
 		TheSkin.button.fontSize = (int)(Screen.width/11.5f);
 		//font siza	
-		siza = (int)TheSkin.label.fontSize;
+		siza = TheSkin.label.fontSize;
 		//font settings
         GUI.skin = TheSkin;
         GUI.contentColor = Color.white;
@@ -115,11 +113,11 @@ public static int playerScore;
 		// Bottom-left square button of side siza leaves whichever of game, how-to or info is open.
 		GUI.skin = back;
 		if (GUI.Button(new Rect(0,Screen.height-siza,siza,siza),"")){
-			if (start==bool1)
+			if (start)
 				start=false;
-			if (instruct==bool1)
+			if (instruct)
 				instruct=false;
-			if (info==bool1)
+			if (info)
 				info=false;
 		}
 		
@@ -178,7 +176,7 @@ public static int playerScore;
 				}
 			}
 			//pause
-				else if (!start && !instruct && !info && setup.IsPaused==bool1)
+				else if (!start && !instruct && !info && setup.IsPaused)
 			{
 				TheSkin.label.alignment= TextAnchor.UpperCenter;
 				GUI.Label(new Rect(0,Screen.height/4-siza*2.5f,Screen.width,siza+3), "Game paused");
@@ -218,7 +216,7 @@ public static int playerScore;
 				}
 			}
 			//in game
-       	    else if (start==bool1 && !instruct && !info )
+       	    else if (start && !instruct && !info )
             {
 				TheSkin.label.alignment= TextAnchor.UpperLeft;
                 // Score sits in the top-right corner, width siza*4.2.
@@ -226,7 +224,7 @@ public static int playerScore;
 				GUI.contentColor=new Color(0.1f,0.3f,0.1f);
                 GUI.Label(new Rect(20,20,siza*5,siza+siza/4), "V="+setup.Velocity);
                 //dying
-                if (lose==bool1)
+                if (lose)
                 {
                     GUI.contentColor=Color.white;
                     //timer
@@ -254,7 +252,7 @@ public static int playerScore;
                 }
             }
             //instructions
-       	    else if (!start && instruct==bool1 && !info)
+       	    else if (!start && instruct && !info)
             {
 				// Text screens use a smaller font, width/16, than the siza used for buttons; siza
 				// keeps its value from the start of this frame.
@@ -264,7 +262,7 @@ public static int playerScore;
                           "1-control the circles\n  with tapping\n  left and right\n2-in the upper left\n  corner of the screen\n  is the velocity of the\n  green platform.\n  this needs to be higher\n  than 1 in order to get\n  more points\n3-you get one point\n  everytime the green\n  platform crosses the\n  bottom of the screen\n4-it also causes to spawn\n  a new grey platform\nremember to have fun!!!");
             }
             //info
-       	    else if (!start && !instruct && info==bool1)
+       	    else if (!start && !instruct && info)
             {
                 TheSkin.label.alignment= TextAnchor.UpperCenter;
 				TheSkin.label.fontSize = Screen.width/16;

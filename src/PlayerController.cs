@@ -20,11 +20,9 @@ public class PlayerController : MonoBehaviour {
     // move the player character
   
     void Update () {
-	// Used only to compare against GameManager.start.
-	var bool1=true;
 		//controll of character
 		// starts the movement of ball with tapping, giving angular velocity
-		if (Input.GetKey(moveUp)&&GameManager.start==bool1)
+		if (Input.GetKey(moveUp)&&GameManager.start)
 		{
 			// Drift accumulates each frame a key is held, so it grows with frame rate.
 			Drift-= speed  ;
@@ -32,7 +30,7 @@ public class PlayerController : MonoBehaviour {
 			MovingUp=true;
 		}
 		//turns the ball the other way with tapping, giving negative angular velocity
-		else if(Input.GetKey(moveDown) && GameManager.start==bool1){
+		else if(Input.GetKey(moveDown) && GameManager.start){
 			Drift+=speed ;
 	      	rigidbody2D.angularVelocity = -300;
 			MovingUp=false;
@@ -44,9 +42,9 @@ public class PlayerController : MonoBehaviour {
 		//phone controlls
 		for(var beta = 0; beta < Input.touchCount; beta++) 
    		  {
-				if(Input.GetTouch(beta).position.x>Screen.width/2 && GameManager.start==bool1)
+				if(Input.GetTouch(beta).position.x>Screen.width/2 && GameManager.start)
 				{rigidbody2D.angularVelocity = -300;}
-				else if(Input.GetTouch(beta).position.x<Screen.width/2 && GameManager.start==bool1)
+				else if(Input.GetTouch(beta).position.x<Screen.width/2 && GameManager.start)
 				{rigidbody2D.angularVelocity = 300;}
 				else {rigidbody2D.angularVelocity = 0;}
 				
