@@ -122,11 +122,9 @@ public class setup : MonoBehaviour
         //assign prefab to array
         Platformn = new GameObject[100];
         Thendy = new GameObject[100];
-        var d = 0;
-        var playerScore = 0;
         //right edge of screen
         var lol = LeftEdge.position;
-        lol.y = playerScore; //0
+        lol.y = 0;
         LeftEdge.position = lol;
         // Screen x of Screen.width maps to the world x of the right edge of the view.
         var ne = mainCam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x; //max x position
@@ -134,18 +132,16 @@ public class setup : MonoBehaviour
         ny.x = ne;
         LeftEdge.position = ny;
         //left edge
-        var best = 0;
         var pb = RightEdge.position;
-        pb.y = best; //0
+        pb.y = 0;
         RightEdge.position = pb;
         var le = mainCam.ScreenToWorldPoint(new Vector3(0,0,0)).x;
         var py = RightEdge.position;
         py.x = le; //min x position
         RightEdge.position = py;
         //bottom edge of screen
-        var tel = 0;
         var dy = BottomEdge.position;
-        dy.x = tel; //0
+        dy.x = 0;
         BottomEdge.position = dy;
         var be = mainCam.ScreenToWorldPoint(new Vector3(0,0,0)).y;//min y position
         var dw = BottomEdge.position;
@@ -170,9 +166,8 @@ public class setup : MonoBehaviour
         var wejt = Thendl.rigidbody2D.position;
         wejt.x = stek;
         Thendl.rigidbody2D.position = wejt;
-        var ste = 0;
         var waft = Thends.rigidbody2D.position;
-        waft.x = ste;
+        waft.x = 0;
         Thends.rigidbody2D.position = waft;
         var ke = RightEdge.position.x + Thendp.renderer.bounds.extents.x/1.5f;
         var reug = Thendp.rigidbody2D.position;
@@ -189,7 +184,7 @@ public class setup : MonoBehaviour
         YSpacing = YStep;
         XExtent = Thends.renderer.bounds.extents.x;
         //calling the top walls 
-        for (d = 0; d <= 44; d += 3)
+        for (var d = 0; d <= 44; d += 3)
         {
             // Spawned at a fixed depth, then moved onto the template's x and raised by YStep.
             Thendy[d] = Instantiate(Thendl, mainCam.ScreenToWorldPoint(new Vector3(0, 0, 9.073247f)), Quaternion.identity) as GameObject;
